@@ -1,0 +1,25 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class menuCursor : MonoBehaviour
+{
+    private RectTransform screenLocation;
+    [SerializeField] public int displacementAmount = 100;
+    private Vector2 localPosReset;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        localPosReset = GetComponent<RectTransform>().anchoredPosition;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        screenLocation = GetComponent<RectTransform>();
+        // Each frame the cursor is offset from its start position by the stick axes times 100 UI
+        // units, so releasing the stick returns it to the start. displacementAmount is not used
+        // here.
+        screenLocation.anchoredPosition = new Vector2(localPosReset.x + Input.GetAxis("Horizontal")*100f, localPosReset.y + Input.GetAxis("Vertical")*100f);
+    }
+}
