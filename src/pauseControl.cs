@@ -86,10 +86,9 @@ public class pauseControl : MonoBehaviour {
                     }
                 } else if (inputDirection == "left") {
                     switch (currentPage) {
-                        // The volume slider is not shown on this path, although down on the volume
-                        // page hides it.
                         case "main":
                             currentPage = "volume";
+                            volumeSlider.SetActive(true);
                             break;
                     }
                 } else if (inputDirection == "right") {
