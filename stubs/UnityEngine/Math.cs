@@ -66,8 +66,7 @@ namespace UnityEngine {
         // Degrees in 0..360, read off the rotation matrix of y * x * z.
         public Vector3 eulerAngles {
             get {
-                double sinX = Math.Clamp(-2 * (y * z - x * w), -1, 1), ex, ey, ez = 0;
-                ex = Math.Asin(sinX);
+                double sinX = Math.Clamp(-2 * (y * z - x * w), -1, 1), ex = Math.Asin(sinX), ey, ez = 0;
                 if (Math.Abs(sinX) < 0.99999) {
                     ey = Math.Atan2(2 * (x * z + y * w), 1 - 2 * (x * x + y * y));
                     ez = Math.Atan2(2 * (x * y + z * w), 1 - 2 * (x * x + z * z));
