@@ -27,12 +27,11 @@ public static class Scenes
         return Array.ConvertAll(names, name => new Sprite(name));
     }
 
-    static GameObject VolumeSlider(Transform menu)
+    static void VolumeSlider(Transform menu)
     {
         GameObject slider = Child("Volume Slider", menu, typeof(Slider));
         slider.GetComponent<Slider>().value = 1f;
         slider.SetActive(false);
-        return slider;
     }
 
     static GameObject FadeScreen(Transform parent, Type fadeInScript)

@@ -19,18 +19,20 @@ namespace UnityEngine {
 
     public static class Input {
         static Dictionary<string, float> axes = new Dictionary<string, float>();
-        static HashSet<string> held = new HashSet<string>(), last = new HashSet<string>(), down = new HashSet<string>();
+        static HashSet<string> held = new HashSet<string>(), down = new HashSet<string>();
+        static bool pressed;
 
         // The host holds these axes, buttons and keys for the frames to come; each is pressed anew.
         public static void Hold(IDictionary<string, float> heldAxes, IEnumerable<string> buttons) {
             axes = new Dictionary<string, float>(heldAxes);
             held = new HashSet<string>(buttons);
-            last.Clear();
+            pressed = true;
         }
 
+        // A press is down on its first frame only.
         internal static void NextFrame() {
-            down = new HashSet<string>(held.Except(last));
-            last = new HashSet<string>(held);
+            down = pressed ? held : new HashSet<string>();
+            pressed = false;
         }
 
         public static float GetAxis(string name) => axes.TryGetValue(name, out float value) ? value : 0f;
