@@ -17,9 +17,8 @@ public class menuCursor : MonoBehaviour
     void Update()
     {
         screenLocation = GetComponent<RectTransform>();
-        // Each frame the cursor is offset from its start position by the stick axes times 100 UI
-        // units, so releasing the stick returns it to the start. displacementAmount is not used
-        // here.
-        screenLocation.anchoredPosition = new Vector2(localPosReset.x + Input.GetAxis("Horizontal")*100f, localPosReset.y + Input.GetAxis("Vertical")*100f);
+        // Each frame the cursor is offset from its start position by the stick axes times
+        // displacementAmount UI units, so releasing the stick returns it to the start.
+        screenLocation.anchoredPosition = new Vector2(localPosReset.x + Input.GetAxis("Horizontal")*displacementAmount, localPosReset.y + Input.GetAxis("Vertical")*displacementAmount);
     }
 }

@@ -5,8 +5,8 @@ public class resetButton : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Holding Reset reloads the SampleScene every frame while the button is down.
-        if (Input.GetButton("Reset")) {
+        // Pressing Reset reloads the SampleScene once.
+        if (Input.GetButtonDown("Reset")) {
             UnityEngine.SceneManagement.SceneManager.LoadScene("SampleScene");
         }
     }

@@ -122,6 +122,9 @@ public class FlightTests : Game
         Near(1f - 1f / 256f, AudioListener.volume);
         Step("Vertical=-1 Submit");
         Assert.Null(Part("Volume Slider"));
+        Step("Horizontal=-1 Submit");
+        Assert.NotNull(Part("Volume Slider"));
+        Step("Vertical=-1 Submit");
         Step("Vertical=-1 Submit");
         Step("");
         Assert.Equal(1f, Time.timeScale);
@@ -232,7 +235,7 @@ public class FlightTests : Game
     }
 
     [Fact]
-    public void HoldingResetLoadsSampleScene()
+    public void PressingResetLoadsSampleScene()
     {
         Step("Reset");
         Assert.Equal("SampleScene", Engine.scene);
