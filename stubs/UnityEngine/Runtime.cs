@@ -36,7 +36,6 @@ namespace UnityEngine {
         }
 
         public static float GetAxis(string name) => axes.TryGetValue(name, out float value) ? value : 0f;
-        public static bool GetButton(string name) => held.Contains(name);
         public static bool GetButtonDown(string name) => down.Contains(name);
         public static bool GetKeyDown(KeyCode key) => down.Contains(key.ToString());
     }
