@@ -30,8 +30,7 @@ public class pauseControl : MonoBehaviour {
 
     // Start is called before the first frame update
     void Start() {
-        pages = new Dictionary < string,
-        Sprite > ();
+        pages = new Dictionary<string,Sprite>();
 
         foreach(Page page in importPages) {
             pages.Add(page.name, page.sprite);
@@ -48,7 +47,7 @@ public class pauseControl : MonoBehaviour {
             Time.timeScale = 0.01f;
             currentImage = GetComponent<Image>();
 
-            transition = FindObjectOfType < fadeOut > ();
+            transition = FindObjectOfType<fadeOut>();
             volumeSlider = transform.Find("Volume Slider").gameObject;
             cursorPoint = new Vector2(Input.GetAxis("Horizontal"), Input.GetAxis("Vertical"));
 
