@@ -31,7 +31,7 @@ public class UserControl : MonoBehaviour
         transform.localRotation = axis;
 
 
-        //Change here for varied stand-in axis
+        //Change here for varied input axis
         transform.RotateAround(transform.position, transform.forward, gimbal*Input.GetAxis(controlType) + trim * Input.GetAxis(trimAxis) + baseTrim);
     }
 }
