@@ -6,7 +6,7 @@ public class fpsCounter : MonoBehaviour
 {
     private float lastFrameTime;
     private float currentFrameTime;
-    private Rigidbody planeVel;
+    private Rigidbody planeBody;
 
     // Start is called before the first frame update
     void Start()
@@ -18,7 +18,7 @@ public class fpsCounter : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        planeVel = GetComponent<Rigidbody>();
+        planeBody = GetComponent<Rigidbody>();
         lastFrameTime = currentFrameTime; 
         currentFrameTime = Time.deltaTime;
     }
@@ -26,7 +26,7 @@ public class fpsCounter : MonoBehaviour
     void OnGUI(){
         // Shows the FPS averaged over the last two frames, then the speed and the center of mass.
         GUI.Label(new Rect(0,0,100f,100f), (2/(lastFrameTime + currentFrameTime)).ToString());
-        GUI.Label(new Rect(0,20,100f,100f), planeVel.velocity.magnitude.ToString());
-        GUI.Label(new Rect(0,40,100f,100f), planeVel.centerOfMass.ToString());
+        GUI.Label(new Rect(0,20,100f,100f), planeBody.velocity.magnitude.ToString());
+        GUI.Label(new Rect(0,40,100f,100f), planeBody.centerOfMass.ToString());
     }
 }
